@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves forward every frame at Speed units per second.
+/// </summary>
+public class Level3_Theif : MonoBehaviour
+{
+    public bool B_Start;
+    public float Speed;
+    public Animator animator;
+    public UIController UICont;
+    public Level3_CheckpointManager Checkpoint;
+    public int XpositionLimit;
+    public Level3_CheckpointManager CK;
+    public bool b_LoadLevel;
+
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Frame-rate independent: at Speed 5 and 60 fps, each frame moves about 0.083 units.
+        transform.Translate(Vector3.forward * Time.deltaTime * Speed);
+    }
+
+}

@@ -1,0 +1,104 @@
+using UnityEngine;
+
+public class MuteObject : MonoBehaviour {
+
+	public Vector3 SnapPositionIphone;
+	public Vector3 SnapPositionIpad;
+	public ParticleSystem HintParticle;
+	public UIMute Mute;
+	GameObject Temp;
+	public bool b_MuteDoor;
+	private string ScreenSize;
+
+	protected virtual void Start ()
+	{
+		ScreenSize = PlayerPrefs.GetString ("ScreenSize");
+		Mute.MuteHintStart += new UIMute.DMuteHintStart(PlayHint);
+		Mute.MuteHintEnd += new UIMute.DMuteHintEnd(StopHint);
+	}
+	
+	void OnTriggerEnter(Collider other)
+	{
+		if(other.tag == "MuteJump")
+		{
+			OnTriggerFunction();
+			// Each entry adds a PressFunction subscription. OffTriggerFunction and Reset each
+			// remove one.
+			Mute.MutePress += new UIMute.DMutePress(PressFunction);
+			
+			Temp = other.transform.parent.gameObject;
+
+			// Door targets skip the puzzle animation but still snap the piece.
+			if(!b_MuteDoor)
+			{
+				Temp.GetComponent<UIMute>().PuzzleAnimation();
+			}
+
+			if(ScreenSize == "16:9")
+			{
+				LeanTween.moveLocalX(Temp,SnapPositionIphone.x,.5f);
+				LeanTween.moveLocalY(Temp,SnapPositionIphone.y,.5f);
+			}
+			else if(ScreenSize == "4:3")
+			{
+				LeanTween.moveLocalX(Temp,SnapPositionIpad.x,.5f);
+				LeanTween.moveLocalY(Temp,SnapPositionIpad.y,.5f);
+			}
+			else 
+			{
+			}
+		}
+	}
+
+	protected virtual void OnTriggerFunction()
+	{
+
+	}
+
+	protected virtual void OffTriggerFunction()
+	{
+		HintParticle.Stop();
+		HintParticle.Clear();
+		Mute.MutePress -= new UIMute.DMutePress(PressFunction);
+		Temp = null;
+	}
+
+	protected virtual void PressFunction()
+	{
+		
+	}
+	
+	public void PlayHint()
+	{
+		if(!HintParticle.isPlaying)
+		{
+			HintParticle.Play();
+			HintParticle.Simulate(Time.unscaledDeltaTime,true,false);
+		}
+	}
+	
+	public void StopHint()
+	{
+		HintParticle.Stop();
+		HintParticle.Clear();
+	}
+	
+	public virtual void Update()
+	{
+		if(Temp != null)
+		{
+			// Dragging the piece out again releases it and unsubscribes the press handler.
+			if(Temp.GetComponent<UIMute>().B_Drag)
+			{
+				OffTriggerFunction();
+			}
+		}
+	}
+
+	public virtual void Reset()
+	{
+		Mute.MutePress -= new UIMute.DMutePress(PressFunction);
+		HintParticle.Stop();
+		HintParticle.Clear();
+	}
+}

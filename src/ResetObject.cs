@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class ResetObject : MonoBehaviour {
+
+	public Vector3 SnapPosition;
+	public ParticleSystem HintParticle;
+	public UIReset ResetButton;
+	private GameObject Temp;
+
+	// Use this for initialization
+	protected virtual void Start () {
+		ResetButton.ResetHintStart += new UIReset.DResetHintStart(PlayHint);
+		ResetButton.ResetHintEnd += new UIReset.DResetHintEnd(StopHint);
+	}
+	
+	void OnTriggerEnter(Collider other) {
+		if(other.tag == "ResetButton"){
+			OnTriggerFunction();
+			// Snaps to one fixed position regardless of screen size.
+			Temp = other.transform.parent.gameObject;
+			LeanTween.moveLocalX(Temp,SnapPosition.x,0.5f);
+			LeanTween.moveLocalY(Temp,SnapPosition.y,0.5f);
+		}
+	}
+	protected virtual void OnTriggerFunction(){
+		
+	}
+	protected virtual void OffTriggerFunction(){
+		// Stops emitting without Clear, so existing particles fade out normally.
+		HintParticle.Stop();
+		Temp = null;
+	}
+	
+	protected virtual void PressFunction() {
+		
+	}
+
+
+	public void PlayHint() {
+		if(!HintParticle.isPlaying)
+		HintParticle.Play();
+	}
+	public void StopHint() {
+		HintParticle.Stop();
+	}
+
+	
+	// Update is called once per frame
+	public virtual void Update () {
+		if(Temp!= null)
+		{
+		}
+		
+	}
+	public virtual void Reset() {
+
+		HintParticle.Stop();
+	
+	}
+}
