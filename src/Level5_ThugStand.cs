@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// A thug that stands on guard.
+/// </summary>
+public class Level5_ThugStand : EnemyMovement
+{
+	public override void Reset()
+	{
+		Stop();
+		base.Reset();
+	}
+}
