@@ -39,16 +39,17 @@ public class Level8_MusicPlatform : MonoBehaviour {
 
 		// B_Moving blocks a second bird from starting a tween while one is still running.
 		if (!B_Moving) {
-			B_Moving = true;
 			// Forward moves need the next bird in order: with CurrentNumber 1, only bird 2 moves
 			// the platform forward.
 			if (CurrentNumber + 1 == BirdNum) {
+				B_Moving = true;
 				animator.SetBool ("Move", true);
 				LeanTween.moveLocalX (Platform.transform.parent.gameObject, YPosition, 2f).setOnComplete (FinishMove).setDelay (1f);
 			}
 			// Backward moves take the previous bird, but none are allowed once the count reaches
 			// 3.
 			if (CurrentNumber - 1 == BirdNum && CurrentNumber != 3) {
+				B_Moving = true;
 				animator.SetBool ("Move", true);
 				LeanTween.moveLocalX (Platform.transform.parent.gameObject, YPosition, 2f).setOnComplete (FinishMoveDeduct).setDelay (1f);
 			}
