@@ -92,6 +92,20 @@ public class UIBaseClass : MonoBehaviour {
 		animator.SetTrigger("Press");
 	}
 
+	/// <summary>
+	/// The drag tutorial of the mute and exit buttons: dragging is allowed from its start.
+	/// </summary>
+	public void TutorialStart ()
+	{
+		B_Dragable = true;
+		animator.SetBool("Tutorial", true);
+	}
+
+	public void TutorialEnd ()
+	{
+		animator.SetBool("Tutorial", false);
+	}
+
 	public void PuzzleAnimation ()
 	{
 		animator.SetBool("Puzzle", true);

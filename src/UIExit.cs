@@ -43,15 +43,4 @@ public class UIExit : UIBaseClass {
 	{
 		animator.SetBool("OnDrag", true);
 	}
-
-	public void TutorialStart ()
-	{
-		B_Dragable = true;
-		animator.SetBool("Tutorial", true);
-	}
-
-	public void TutorialEnd ()
-	{
-		animator.SetBool("Tutorial", false);
-	}
 }

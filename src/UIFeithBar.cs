@@ -49,10 +49,7 @@ public class UIFeithBar : MonoBehaviour {
 
 	public void ResetPageAnimation ()
 	{
-		foreach (UIPage page in Pages)
-		{
-			page.OffDrag();
-		}
+		OffDragPage();
 	}
 
 	public void Spawn ()

@@ -45,17 +45,6 @@ public class UIMute : UIBaseClass {
 		base.OffDragging();
 	}
 
-	public void TutorialStart ()
-	{
-		B_Dragable = true;
-		animator.SetBool("Tutorial", true);
-	}
-
-	public void TutorialEnd ()
-	{
-		animator.SetBool("Tutorial", false);
-	}
-
 	public void ChangeColorWhite ()
 	{
 		GetComponent<SpriteRenderer>().color = Color.white;

@@ -102,26 +102,21 @@ public static class LeanTween
 	public static LTDescr moveLocal(GameObject go, Vector3 to, float time) =>
 		Add(go, time, () => V(go.transform.localPosition), v => go.transform.localPosition = V3(v), V(to));
 
+	// One coordinate moves; the others follow whatever is set meanwhile.
+	static LTDescr Float(GameObject go, float to, float time, Func<float> get, Action<float> set) =>
+		Add(go, time, () => new LTValue(get(), 0, 0, 0), v => set(v.a), new LTValue(to, 0, 0, 0));
+
 	public static LTDescr moveLocalX(GameObject go, float to, float time) =>
-		Add(go, time, () => new LTValue(go.transform.localPosition.x, 0, 0, 0), v =>
-		{
-			Vector3 p = go.transform.localPosition;
-			go.transform.localPosition = new Vector3(v.a, p.y, p.z);
-		}, new LTValue(to, 0, 0, 0));
+		Float(go, to, time, () => go.transform.localPosition.x, x =>
+			go.transform.localPosition = new Vector3(x, go.transform.localPosition.y, go.transform.localPosition.z));
 
 	public static LTDescr moveLocalY(GameObject go, float to, float time) =>
-		Add(go, time, () => new LTValue(go.transform.localPosition.y, 0, 0, 0), v =>
-		{
-			Vector3 p = go.transform.localPosition;
-			go.transform.localPosition = new Vector3(p.x, v.a, p.z);
-		}, new LTValue(to, 0, 0, 0));
+		Float(go, to, time, () => go.transform.localPosition.y, y =>
+			go.transform.localPosition = new Vector3(go.transform.localPosition.x, y, go.transform.localPosition.z));
 
 	public static LTDescr moveX(GameObject go, float to, float time) =>
-		Add(go, time, () => new LTValue(go.transform.position.x, 0, 0, 0), v =>
-		{
-			Vector3 p = go.transform.position;
-			go.transform.position = new Vector3(v.a, p.y, p.z);
-		}, new LTValue(to, 0, 0, 0));
+		Float(go, to, time, () => go.transform.position.x, x =>
+			go.transform.position = new Vector3(x, go.transform.position.y, go.transform.position.z));
 
 	public static LTDescr rotateLocal(GameObject go, Vector3 to, float time) =>
 		Add(go, time, () => V(go.transform.localEulerAngles), v => go.transform.localEulerAngles = V3(v), V(to));
