@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves forward every frame at Speed units per second.
+/// Moves forward every frame at Speed units per second; once past XpositionLimit it fades the
+/// screen in and loads the next scene through CK.LoadLevel.
 /// </summary>
 public class Level3_Theif : MonoBehaviour
 {
@@ -24,6 +25,12 @@ public class Level3_Theif : MonoBehaviour
     {
         // Frame-rate independent: at Speed 5 and 60 fps, each frame moves about 0.083 units.
         transform.Translate(Vector3.forward * Time.deltaTime * Speed);
+
+        if (!b_LoadLevel && transform.position.x > XpositionLimit)
+        {
+            b_LoadLevel = true;
+            UICont.FilterFadeIn(CK.LoadLevel, 2);
+        }
     }
 
 }

@@ -118,6 +118,7 @@ public class Level8_MusicPlatform : MonoBehaviour {
 		B_Moving = false;
 		b_PlayerTrigger = false;
 		Dectetion.enabled = true;
+		LeanTween.cancel (Platform.transform.parent.gameObject);
 		// Moves the platform's parent, which the tweens move, back to its start.
 		Platform.transform.parent.transform.localPosition = InitialPosiiton;
 		CurrentNumber = 0;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// The HUD hub on the UI camera's object: hands on to the screen filter and the HUD buttons and
@@ -15,6 +16,7 @@ public class UIController : MonoBehaviour {
 	public bool b_FirstDrag;
 
 	private int Step;
+	private List<BoxCollider> Disabled = new List<BoxCollider>();
 
 	public void FilterFadeOut ()
 	{
@@ -33,6 +35,8 @@ public class UIController : MonoBehaviour {
 
 	public void ResetLevel ()
 	{
+		// A death resets without the tap, so the reset button is locked here as the tap does.
+		UIReset.b_Reset = false;
 		FadeFilter.FadeOutReset();
 	}
 
@@ -55,37 +59,37 @@ public class UIController : MonoBehaviour {
 		UIReset.Reset();
 		UIMute.Reset();
 		UIExit.Reset();
+		FeithBar.Reset();
 	}
 
 	/// <summary>
-	/// Button 1 is pause, 2 reset, 3 mute, 4 exit; the others stop taking input.
+	/// Button 1 is pause, 2 reset, 3 mute, 4 exit; the others that take input stop taking it until
+	/// EnableButtonFunction turns them back on.
 	/// </summary>
 	public void DisableButtonFunction (int button)
 	{
-		if (button != 1)
-		{
-			UIPause.GetComponent<BoxCollider>().enabled = false;
-		}
+		UIBaseClass[] buttons = { UIPause, UIReset, UIMute, UIExit };
 
-		if (button != 2)
+		for (int i = 0; i < buttons.Length; i++)
 		{
-			UIReset.GetComponent<BoxCollider>().enabled = false;
-		}
+			BoxCollider box = buttons[i].GetComponent<BoxCollider>();
 
-		if (button != 3)
-		{
-			UIMute.GetComponent<BoxCollider>().enabled = false;
-		}
-
-		if (button != 4)
-		{
-			UIExit.GetComponent<BoxCollider>().enabled = false;
+			if (i + 1 != button && box.enabled)
+			{
+				box.enabled = false;
+				Disabled.Add(box);
+			}
 		}
 	}
 
 	public void EnableButtonFunction ()
 	{
-		SetButtons(true);
+		foreach (BoxCollider box in Disabled)
+		{
+			box.enabled = true;
+		}
+
+		Disabled.Clear();
 	}
 
 	public bool GetMute ()
@@ -117,6 +121,8 @@ public class UIController : MonoBehaviour {
 			// Pages start clear and fade in from UIPage.Start.
 			go.AddComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
 			go.AddComponent<Animator>();
+			// The Player's trigger dips the page through this collider.
+			go.AddComponent<BoxCollider>();
 			UIPage page = go.AddComponent<UIPage>();
 			go.transform.parent = FeithBar.transform;
 			go.transform.localPosition = Vector3.zero;

@@ -8,6 +8,21 @@ public class UIFeithBar : MonoBehaviour {
 
 	public List<UIPage> Pages = new List<UIPage>();
 
+	private Vector3 StartPosition;
+
+	void Start ()
+	{
+		StartPosition = transform.localPosition;
+	}
+
+	/// <summary>
+	/// Back where it started, beside the reset button's home.
+	/// </summary>
+	public void Reset ()
+	{
+		transform.localPosition = StartPosition;
+	}
+
 	public void OnDrag ()
 	{
 		GetComponent<Animator>().SetBool("OnDrag", true);

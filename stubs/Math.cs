@@ -102,6 +102,12 @@ namespace UnityEngine
 			{
 				float sx = Mathf.Clamp(2f * (w * x - y * z), -1f, 1f);
 				double ex = Math.Asin(sx);
+				if (Math.Abs(sx) > 0.99999f)
+				{
+					// At x ±90 only the sum of y and z is known: z 0 and the whole turn in y.
+					double gy = Math.Atan2(2.0 * (w * y - x * z), 1.0 - 2.0 * (y * y + z * z));
+					return new Vector3(Degrees(ex), Degrees(gy), 0f);
+				}
 				double ey = Math.Atan2(2.0 * (x * z + w * y), 1.0 - 2.0 * (x * x + y * y));
 				double ez = Math.Atan2(2.0 * (x * y + w * z), 1.0 - 2.0 * (x * x + z * z));
 				return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));

@@ -127,9 +127,15 @@ public class ActorTests : SceneTest
 		Engine.Run(1f);
 		Assert.Equal(x + 8, X(h));
 
+		int resets = 0;
+		FadeFilter.ResetEvent += () => resets++;
 		m.SendMessage("Die");
-		Engine.Run(2.1f);
+		Engine.Run(0.5f);
+		Tap(s.Reset);
+		Engine.Run(1.6f);
 		Assert.Equal(new Vector3(30, -9, 3), h.transform.localPosition);
+		Engine.Run(2f);
+		Assert.Equal(1, resets);
 	}
 
 	[Fact]
@@ -327,11 +333,8 @@ public class ActorTests : SceneTest
 	}
 
 	[Fact]
-	public void Level3ThiefRunsForwardAndSnakeGuyAndGuardResetAfterTheFlute()
+	public void Level3SnakeGuyAndGuardResetAfterTheFlute()
 	{
-		Level3_Theif th = Add<Level3_Theif>("Theif");
-		th.transform.localEulerAngles = new Vector3(0, 90, 0);
-		th.Speed = 5;
 		Level3_SnakeGuy s = Add<Level3_SnakeGuy>("SnakeGuy");
 		s.AM = Audio<Level3_AudioManager>(6);
 		s.AM.BGMusic = s.AM.BackgroundMusic;
@@ -342,7 +345,6 @@ public class ActorTests : SceneTest
 		s.achievement = Add<AchievementBaseclass>("Achievement");
 		Level3_Guard guard = s.Guard = Enemy<Level3_Guard>();
 		Engine.Run(1f);
-		Assert.Equal(5f, X(th));
 
 		Enter(s.gameObject, s.Mute.transform.GetChild(0).gameObject);
 		guard.SendMessage("Walk2", 1f);

@@ -41,6 +41,8 @@ public class CheckpointAndResetTests : SceneTest
 		s.Mute.B_Dragable = true;
 		Drag(s.Mute, new Vector3(600, 300, 0));
 		Assert.NotEqual(new Vector3(20, 11, 1), s.Mute.transform.localPosition);
+		Drag(s.Reset, new Vector3(500, 200, 0));
+		Assert.NotEqual(new Vector3(-21, -9.5f, 1), s.FeithBar.transform.localPosition);
 
 		Tap(s.Reset);
 		Assert.False(s.Reset.b_Reset);
@@ -52,6 +54,7 @@ public class CheckpointAndResetTests : SceneTest
 		Engine.Run(1.1f);
 		Assert.Equal(new Vector3(30, -9, 3), s.Hero.transform.localPosition);
 		Assert.Equal(new Vector3(20, 11, 1), s.Mute.transform.localPosition);
+		Assert.Equal(new Vector3(-21, -9.5f, 1), s.FeithBar.transform.localPosition);
 		Assert.False(s.Events.gameObject.activeSelf);
 		Engine.Run(0.6f);
 		Assert.True(s.Events.gameObject.activeSelf);

@@ -78,7 +78,7 @@ public class HudTests : SceneTest
 		Level3Scene s = Level3(2);
 		SpriteRenderer function = GameObject.Find("PauseFunction").GetComponent<SpriteRenderer>();
 		function.color = new Color(1, 1, 1, 0);
-		s.Pause.GetComponent<BoxCollider>().enabled = false;
+		s.UI.UIFadeOut();
 		s.Pause.b_Dream = true;
 		s.Pause.PauseFilter.SetActive(true);
 
@@ -97,6 +97,7 @@ public class HudTests : SceneTest
 		Assert.Equal(0f, function.color.a);
 		Assert.True(s.Pause.PauseFilter.activeSelf);
 		Assert.Equal(80f / 255f, Alpha(s.Pause.PauseFilter), 3);
+		Assert.All(new Component[] { s.Pause, s.Reset, s.Mute, s.Exit }, b => Assert.False(b.GetComponent<BoxCollider>().enabled));
 	}
 
 	[Theory]

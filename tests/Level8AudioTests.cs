@@ -84,6 +84,13 @@ public class Level8AudioTests : SceneTest
 		Assert.Equal(x + 50, X(h));
 		Sing(b[1]);
 		Assert.Equal(10f, X(rail));
+
+		Sing(b[2], 1.4f);
+		mp.Reset();
+		Engine.Run(2f);
+		Assert.Equal(0f, X(rail));
+		Sing(b[1]);
+		Assert.Equal(10f, X(rail));
 	}
 
 	[Fact]

@@ -236,6 +236,25 @@ public class LevelFlowTests : SceneTest, System.IDisposable
 	}
 
 	[Fact]
+	public void Level3EndsOnceTheThiefRunsPastItsLimit()
+	{
+		Level3Scene s = Level3(5);
+		Level3_Theif th = Add<Level3_Theif>("Theif");
+		(th.UICont, th.CK, th.XpositionLimit, th.Speed) = (s.UI, s.Checkpoints, 10, 5);
+		GameObject f = s.Filter.gameObject;
+		th.transform.localEulerAngles = new Vector3(0, 90, 0);
+		Run(1.9f);
+		Equal(new object[] { 0f, -1 }, new object[] { Alpha(f), Scene });
+		Run(2.2f);
+		Equal(new object[] { 1f, ";BlankFunction", -1 }, new object[] { Alpha(f), Handlers, Scene });
+		Run(0.3f);
+		Equal(1, Scene);
+		f.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+		Run(3f);
+		Equal(0f, Alpha(f));
+	}
+
+	[Fact]
 	public void Level5CheckpointsResetOnlyTheirSceneAndLeavingUnlocks()
 	{
 		Level5_CheckPointManager k = Level5Scene();
