@@ -31,6 +31,7 @@ public class EnemyMovement : MonoBehaviour {
 
 	public virtual void Reset()
 	{
+		Stop();
 		animator.SetBool ("Walk", false);
 		animator.SetBool ("Run", false);
 		transform.localPosition = InitalPosition;

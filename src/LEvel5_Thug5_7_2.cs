@@ -9,10 +9,4 @@ public class LEvel5_Thug5_7_2 : EnemyMovement
 	{
 		Stop();
 	}
-
-	public override void Reset()
-	{
-		Stop();
-		base.Reset();
-	}
 }

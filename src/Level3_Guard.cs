@@ -17,7 +17,6 @@ public class Level3_Guard : EnemyMovement
 
 	public override void Reset()
 	{
-		Stop();
 		base.Reset();
 		animator.SetBool("LookSnake", false);
 	}

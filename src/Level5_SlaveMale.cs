@@ -9,10 +9,4 @@ public class Level5_SlaveMale : EnemyMovement
 	{
 		Stop();
 	}
-
-	public override void Reset()
-	{
-		Stop();
-		base.Reset();
-	}
 }

@@ -15,7 +15,6 @@ public class Level5_Theif : EnemyMovement
 
 	public override void Reset()
 	{
-		Stop();
 		base.Reset();
 		animator.SetTrigger("Initial");
 	}

@@ -9,10 +9,4 @@ public class Level5_Thug5_6 : EnemyMovement
 	{
 		Stop();
 	}
-
-	public override void Reset()
-	{
-		Stop();
-		base.Reset();
-	}
 }

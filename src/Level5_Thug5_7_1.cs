@@ -21,7 +21,6 @@ public class Level5_Thug5_7_1 : EnemyMovement
 	public override void Reset()
 	{
 		b_StartAI = false;
-		Stop();
 		base.Reset();
 	}
 }

@@ -22,7 +22,6 @@ public class Level5_Thug5_9 : EnemyMovement
 		if (b_StartAI)
 		{
 			b_StartAI = false;
-			Stop();
 			base.Reset();
 		}
 		gameObject.SetActive(false);

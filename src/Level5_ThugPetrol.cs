@@ -17,10 +17,4 @@ public class Level5_ThugPetrol : EnemyMovement
 	{
 		animator.SetTrigger("Rotate");
 	}
-
-	public override void Reset()
-	{
-		Stop();
-		base.Reset();
-	}
 }

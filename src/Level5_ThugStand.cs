@@ -5,9 +5,4 @@ using UnityEngine;
 /// </summary>
 public class Level5_ThugStand : EnemyMovement
 {
-	public override void Reset()
-	{
-		Stop();
-		base.Reset();
-	}
 }

@@ -55,10 +55,11 @@ public class UIController : MonoBehaviour {
 
 	public void ResetUIPosition ()
 	{
-		UIPause.Reset();
-		UIReset.Reset();
-		UIMute.Reset();
-		UIExit.Reset();
+		foreach (UIBaseClass b in Buttons)
+		{
+			b.Reset();
+		}
+
 		FeithBar.Reset();
 	}
 
@@ -68,7 +69,7 @@ public class UIController : MonoBehaviour {
 	/// </summary>
 	public void DisableButtonFunction (int button)
 	{
-		UIBaseClass[] buttons = { UIPause, UIReset, UIMute, UIExit };
+		UIBaseClass[] buttons = Buttons;
 
 		for (int i = 0; i < buttons.Length; i++)
 		{
@@ -153,18 +154,18 @@ public class UIController : MonoBehaviour {
 
 	void FadeButtons (float alpha, bool on)
 	{
-		LeanTween.alpha(UIPause.gameObject, alpha, 1f);
-		LeanTween.alpha(UIReset.gameObject, alpha, 1f);
-		LeanTween.alpha(UIMute.gameObject, alpha, 1f);
-		LeanTween.alpha(UIExit.gameObject, alpha, 1f);
-		SetButtons(on);
+		foreach (UIBaseClass b in Buttons)
+		{
+			LeanTween.alpha(b.gameObject, alpha, 1f);
+			b.GetComponent<BoxCollider>().enabled = on;
+		}
 	}
 
-	void SetButtons (bool on)
+	/// <summary>
+	/// Pause, reset, mute and exit, numbered 1 to 4 as DisableButtonFunction takes them.
+	/// </summary>
+	UIBaseClass[] Buttons
 	{
-		UIPause.GetComponent<BoxCollider>().enabled = on;
-		UIReset.GetComponent<BoxCollider>().enabled = on;
-		UIMute.GetComponent<BoxCollider>().enabled = on;
-		UIExit.GetComponent<BoxCollider>().enabled = on;
+		get { return new UIBaseClass[] { UIPause, UIReset, UIMute, UIExit }; }
 	}
 }
