@@ -48,6 +48,19 @@ public static class Host
 		return go.AddComponent<T>();
 	}
 
+	/// <summary>A camera rig: the main camera under it at 16:9's size, the cinematic bars off screen.</summary>
+	public static T Rig<T>() where T : CameraAnimation, new()
+	{
+		T rig = Add<T>("CameraRig");
+		rig.MainCamera = Add<Camera>("MainCamera", rig.gameObject);
+		rig.MainCamera.orthographicSize = 13.45f;
+		rig.TopBar = New("TopBar", rig.MainCamera.gameObject);
+		rig.TopBar.transform.localPosition = new Vector3(0, 16, 0);
+		rig.BtmBar = New("BtmBar", rig.MainCamera.gameObject);
+		rig.BtmBar.transform.localPosition = new Vector3(0, -16, 0);
+		return rig;
+	}
+
 	public static AudioSource[] Sources(int count, GameObject parent)
 	{
 		List<AudioSource> list = new List<AudioSource>();

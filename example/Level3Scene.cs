@@ -95,13 +95,7 @@ public class Level3Scene
 		HeroAnimation.Mute = Mute;
 		Pause.Player = Hero;
 
-		Camera = Add<Level3_CameraAnimation>("CameraRig");
-		Camera.MainCamera = Add<Camera>("MainCamera", Camera.gameObject);
-		Camera.MainCamera.orthographicSize = 13.45f;
-		Camera.TopBar = New("TopBar", Camera.MainCamera.gameObject);
-		Camera.TopBar.transform.localPosition = new Vector3(0, 16, 0);
-		Camera.BtmBar = New("BtmBar", Camera.MainCamera.gameObject);
-		Camera.BtmBar.transform.localPosition = new Vector3(0, -16, 0);
+		Camera = Rig<Level3_CameraAnimation>();
 		Camera.Player = Hero.gameObject;
 		Camera.UIcont = UI;
 		Camera.TutorialBird = Sprite("TutorialBird", null, 0f);

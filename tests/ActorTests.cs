@@ -335,12 +335,10 @@ public class ActorTests : SceneTest
 	[Fact]
 	public void Level3SnakeGuyAndGuardResetAfterTheFlute()
 	{
-		Level3_SnakeGuy s = Add<Level3_SnakeGuy>("SnakeGuy");
-		s.AM = Audio<Level3_AudioManager>(6);
-		s.AM.BGMusic = s.AM.BackgroundMusic;
-		s.Mute = s.AM.Mute;
-		s.HintParticle = Add<ParticleSystem>("Hint");
-		s.RingEffect = Add<ParticleSystem>("Ring");
+		Level3_AudioManager am = Audio<Level3_AudioManager>(6);
+		am.BGMusic = am.BackgroundMusic;
+		Level3_SnakeGuy s = Listener<Level3_SnakeGuy>(am.Mute);
+		s.AM = am;
 		Animator an = s.snake1 = s.snake2 = s.NPC_Crowd = Add<Animator>("SnakesAndCrowd");
 		s.achievement = Add<AchievementBaseclass>("Achievement");
 		Level3_Guard guard = s.Guard = Enemy<Level3_Guard>();

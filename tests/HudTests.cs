@@ -161,10 +161,7 @@ public class HudTests : SceneTest
 	public void MuteButtonOnTheSnakeGuySnapsAndCharmsTheSnakesUntilDraggedAway()
 	{
 		Level3Scene s = Level3(3);
-		Level3_SnakeGuy guy = Add<Level3_SnakeGuy>("SnakeGuy");
-		guy.Mute = s.Mute;
-		guy.HintParticle = Particles(guy);
-		guy.RingEffect = Add<ParticleSystem>("Ring", guy.gameObject);
+		Level3_SnakeGuy guy = Listener<Level3_SnakeGuy>(s.Mute);
 		guy.snake1 = Add<Animator>("Snake1");
 		guy.snake2 = Add<Animator>("Snake2");
 		guy.Guard = Add<Level3_Guard>("Guard");
@@ -201,17 +198,10 @@ public class HudTests : SceneTest
 	public void MuteButtonOnBrotherAndMummyBirdRingsOpensTheDoorAndSingsThePlatformAlong()
 	{
 		Level3Scene s = Level3(3);
-		Level4_Brother2 brother = Add<Level4_Brother2>("Brother2");
-		brother.Mute = s.Mute;
-		brother.HintParticle = Particles(brother);
-		brother.RingEffect = Add<ParticleSystem>("Ring", brother.gameObject);
+		Level4_Brother2 brother = Listener<Level4_Brother2>(s.Mute);
 		brother.Door = New("Door");
 		brother.Door.SetActive(false);
-		Level8_MummyBird bird = Add<Level8_MummyBird>("MummyBird");
-		bird.Mute = s.Mute;
-		bird.HintParticle = Particles(bird);
-		bird.RingEffect = Add<ParticleSystem>("Ring", bird.gameObject);
-		bird.animator = bird.gameObject.AddComponent<Animator>();
+		Level8_MummyBird bird = Listener<Level8_MummyBird>(s.Mute);
 		bird.AM = Add<Level8_AudioManager>("Audio8");
 		bird.AM.Mute = s.Mute;
 		bird.AM.BackgroundMusic = Add<AudioSource>("Music", bird.AM.gameObject);

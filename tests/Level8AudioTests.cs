@@ -9,10 +9,7 @@ public class Level8AudioTests : SceneTest
 
 	static T Bird<T>(UIMute mute, Level8_AudioManager am) where T : MuteObject, new()
 	{
-		T b = Add<T>(typeof(T).Name);
-		b.Mute = mute;
-		typeof(T).GetField("animator").SetValue(b, b.gameObject.AddComponent<Animator>());
-		typeof(T).GetField("RingEffect").SetValue(b, b.HintParticle = b.gameObject.AddComponent<ParticleSystem>());
+		T b = Listener<T>(mute);
 		typeof(T).GetField("AM").SetValue(b, am);
 		return b;
 	}

@@ -203,9 +203,9 @@ public class LevelFlowTests : SceneTest, System.IDisposable
 	{
 		Level3Scene s = Level3Hints(2);
 		Level3_CheckpointManager m = s.Checkpoints;
-		Level3_SnakeGuy g = Add<Level3_SnakeGuy>("Snake");
-		(m.Guard, m.SnakeGuy, m.VirtualWall, m.DoorModel, m.Door, g.Mute, g.AM) = (Actor<Level3_Guard>(), g, New("Wall"), New("DoorModel"), New("DoorIn"), s.Mute, s.Audio);
-		(g.HintParticle, m.Door.AddComponent<DoorIn>().door) = (g.RingEffect = Add<ParticleSystem>("Ring"), New("Door"));
+		Level3_SnakeGuy g = Listener<Level3_SnakeGuy>(s.Mute);
+		(m.Guard, m.SnakeGuy, m.VirtualWall, m.DoorModel, m.Door, g.AM) = (Actor<Level3_Guard>(), g, New("Wall"), New("DoorModel"), New("DoorIn"), s.Audio);
+		m.Door.AddComponent<DoorIn>().door = New("Door");
 		g.snake1 = g.snake2 = g.NPC_Crowd = Add<Animator>("Snakes");
 		GameObject[] cp = { s.CheckPoint1, s.CheckPoint2, Add<CheckPoint>("CheckPoint3").gameObject, Add<CheckPoint>("CheckPoint4").gameObject };
 		Engine.Step(Frame);
@@ -309,14 +309,13 @@ public class LevelFlowTests : SceneTest, System.IDisposable
 		Level8_CheckPointManager m = Add<Level8_CheckPointManager>("CK", null, "CheckpointManager");
 		Level8_AudioManager am = Audio<Level8_AudioManager>(14);
 		(m.UICont, m.Player, m.Step, m.Root1, m.Root2, m.Root3, m.MusicPlatform, m.MummyBird2) =
-			(ui, player, new[] { 2, 3 }, Add<Level8_Root1>("Root1"), Add<Level8_Root2>("Root2"), Actor<Level8_Root3>(), Actor<Level8_MusicPlatform>(), Actor<Level8_MummyBird2>());
-		(Level8_MusicPlatform p, Level8_MummyBird2 b2, Level8_MummyBird b) = (m.MusicPlatform, m.MummyBird2, Actor<Level8_MummyBird>());
+			(ui, player, new[] { 2, 3 }, Add<Level8_Root1>("Root1"), Add<Level8_Root2>("Root2"), Actor<Level8_Root3>(), Actor<Level8_MusicPlatform>(), Listener<Level8_MummyBird2>(ui.UIMute));
+		(Level8_MusicPlatform p, Level8_MummyBird2 b2, Level8_MummyBird b) = (m.MusicPlatform, m.MummyBird2, Listener<Level8_MummyBird>(ui.UIMute));
 		(m.MummyBirds, m.Root1.Uri, m.Root1.AM, m.Root2.Uri, m.Root2.AM, m.Root3.Uri, m.Root3.AM, m.Root3.RootWall) = (new[] { b }, player, am, player, am, player, am, Add<BoxCollider>("Wall"));
 		Animator r1 = m.Root1.Root1 = Add<Animator>("R1"), r2 = m.Root2.Root2 = Add<Animator>("R2"), r3 = m.Root3.animator;
 		(p.Platform, p.Uri, p.Dectetion, p.UICont) = (New("Platform", New("Rail")), h, p.gameObject.AddComponent<BoxCollider>(), ui);
-		(b.Mute, b.AM, b.MusicPlatform, b.MusicPlatformPosition, b.CurrentBird, b.RingEffect) = (ui.UIMute, am, p, 10, 1, Add<ParticleSystem>("Ring"));
-		(b2.Mute, b2.AM, b2.MusicPlatform, b2.MusicPlatformPosition, b2.RingEffect) = (ui.UIMute, am, p, 20, Add<ParticleSystem>("Ring2"));
-		b.HintParticle = b2.HintParticle = Add<ParticleSystem>("Hint");
+		(b.AM, b.MusicPlatform, b.MusicPlatformPosition, b.CurrentBird) = (am, p, 10, 1);
+		(b2.AM, b2.MusicPlatform, b2.MusicPlatformPosition) = (am, p, 20);
 		GameObject[] cp = { Add<CheckPoint>("CheckPoint1").gameObject, Add<CheckPoint>("CheckPoint2").gameObject };
 		Engine.Step(Frame);
 		for (int i = 1; i <= 2; i++)

@@ -60,19 +60,6 @@ public abstract class SceneTest
 		return ui;
 	}
 
-	/// <summary>A camera rig: the main camera under it at 16:9's size, the cinematic bars off screen.</summary>
-	protected static T Rig<T>() where T : CameraAnimation, new()
-	{
-		T rig = Host.Add<T>("CameraRig");
-		rig.MainCamera = Host.Add<Camera>("MainCamera", rig.gameObject);
-		rig.MainCamera.orthographicSize = 13.45f;
-		rig.TopBar = Host.New("TopBar", rig.MainCamera.gameObject);
-		rig.TopBar.transform.localPosition = new Vector3(0, 16, 0);
-		rig.BtmBar = Host.New("BtmBar", rig.MainCamera.gameObject);
-		rig.BtmBar.transform.localPosition = new Vector3(0, -16, 0);
-		return rig;
-	}
-
 	protected static void Near(float expected, float actual, float within = 0.1f) =>
 		Assert.InRange(actual, expected - within, expected + within);
 
@@ -102,6 +89,16 @@ public abstract class SceneTest
 		return a;
 	}
 
+	/// <summary>A puzzle piece that takes the mute button: the button, its hint particles and, if it has one, its ring.</summary>
+	protected static T Listener<T>(UIMute mute) where T : MuteObject, new()
+	{
+		T m = Actor<T>();
+		m.Mute = mute;
+		m.HintParticle = m.gameObject.AddComponent<ParticleSystem>();
+		typeof(T).GetField("RingEffect")?.SetValue(m, Host.Add<ParticleSystem>("Ring", m.gameObject));
+		return m;
+	}
+
 	/// <summary>
 	/// Level 5: its event and checkpoint managers with the HUD, the hero, the camera rig, the music and the actors,
 	/// gates and props their events and resets reach.
@@ -112,7 +109,7 @@ public abstract class SceneTest
 		UIController ui = Hud(ev, out UriMovement hero);
 		Level5_EventManager e = ev.AddComponent<Level5_EventManager>();
 		Level5_CheckPointManager k = e.CheckPoint = Host.Add<Level5_CheckPointManager>("CheckpointManager", null, "CheckpointManager");
-		Level5_CameraAnimation c = e.Lv5Camera = Rig<Level5_CameraAnimation>();
+		Level5_CameraAnimation c = e.Lv5Camera = Host.Rig<Level5_CameraAnimation>();
 		(e.Camera, c.Uri, c.UICont, e.Player, e.PlayerAnimator, e.UICont, e.CS, e.AM) =
 			(c, hero, ui, hero.gameObject, hero.Uri.GetComponent<Animator>(), ui, Host.Add<CloundSave>("CloundSave"), Host.Add<Level5_AudioManager>("AudioManager"));
 		(e.AM.Mute, e.AM.BackgroundMusic, e.AM.BackgroundMusic2, e.AM.SFX) =
