@@ -170,7 +170,7 @@ public class Level8_CameraAnimation : CameraAnimation {
 	}
 
 	IEnumerator I_Scene11_Cinematic(){
-		while(MainCamera.orthographicSize > 6.99f){
+		while(MainCamera.orthographicSize > 7.01f){
 			MainCamera.transform.localPosition = Vector3.SmoothDamp(MainCamera.transform.localPosition,new Vector3(20f,7.6f,0f),ref Velocity,2f);
 			MainCamera.orthographicSize = Mathf.SmoothDamp(MainCamera.orthographicSize,7f,ref size,2f);
 			yield return new WaitForSeconds(0f);

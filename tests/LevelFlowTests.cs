@@ -369,6 +369,8 @@ public class LevelFlowTests : SceneTest, System.IDisposable
 		True(Alpha(c.FadeFilter) == 0 && c.PlayerAnimator.GetBool("LV8Cinematic10"));
 		c.Scene11();
 		Shot(26f, 13.45f, 0, 0);
+		c.Scene11_Cinematic();
+		Shot(10f, 7, 20, 7.6f);
 		view.transform.localPosition = new Vector3(-10, -9, 0);
 		c.TreeSceneCamera1();
 		Run(8f);
@@ -384,8 +386,6 @@ public class LevelFlowTests : SceneTest, System.IDisposable
 		Equal(new[] { 1f, 0f }, new[] { Alpha(c.Title), Alpha(ui.FadeFilter.gameObject) });
 		Shot(4f, 27, 0, 8, 0.5f);
 		Equal(new[] { "1", ";BlankFunction", "1" }, new[] { "" + Alpha(ui.FadeFilter.gameObject), Handlers, "" + Scene });
-		c.Scene11_Cinematic();
-		Shot(10f, 7, 20, 7.6f);
 	}
 
 	[Fact]
