@@ -93,6 +93,12 @@ public class CameraAnimation : MonoBehaviour {
 
 	public void StopShake()
 	{
+		// A shake cut short puts the camera back on the pose it started from.
+		if(shake_intensity > 0)
+		{
+			transform.position = originPosition;
+			transform.rotation = originRotation;
+		}
 		shake_intensity = 0f;
 	}
 

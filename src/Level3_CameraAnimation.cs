@@ -94,7 +94,7 @@ public class Level3_CameraAnimation : CameraAnimation
     {
         if (ScreenSize == "16:9")
         {
-            while (MainCamera.orthographicSize > 5f)
+            while (MainCamera.orthographicSize > 5.01f)
             {
                 MainCamera.orthographicSize = Mathf.SmoothDamp(MainCamera.orthographicSize, 5f, ref size, 1f);
                 MainCamera.transform.localPosition = Vector3.SmoothDamp(MainCamera.transform.localPosition, new Vector3(16.6f, -6, 0), ref velocity2, 1f);
@@ -103,7 +103,7 @@ public class Level3_CameraAnimation : CameraAnimation
         }
         else if (ScreenSize == "4:3")
         {
-            while (MainCamera.orthographicSize > 5f)
+            while (MainCamera.orthographicSize > 5.01f)
             {
                 MainCamera.orthographicSize = Mathf.SmoothDamp(MainCamera.orthographicSize, 5f, ref size, 1f);
                 MainCamera.transform.localPosition = Vector3.SmoothDamp(MainCamera.transform.localPosition, new Vector3(14, -6, 0), ref velocity2, 1f);
@@ -121,9 +121,8 @@ public class Level3_CameraAnimation : CameraAnimation
     {
         if (ScreenSize == "16:9")
         {
-            // Exits at exactly 7; this holds only because SmoothDamp passes the target, otherwise
-            // the loop would keep running.
-            while (MainCamera.orthographicSize > 7)
+            // Exits just above 7, because SmoothDamp comes down to its target without passing it.
+            while (MainCamera.orthographicSize > 7.01f)
             {
                 MainCamera.orthographicSize = Mathf.SmoothDamp(MainCamera.orthographicSize, 7, ref size, 1f);
                 MainCamera.transform.localPosition = Vector3.SmoothDamp(MainCamera.transform.localPosition, new Vector3(-3.7f, -5, 0), ref velocity2, 0.8f);
@@ -132,7 +131,7 @@ public class Level3_CameraAnimation : CameraAnimation
         }
         else if (ScreenSize == "4:3")
         {
-            while (MainCamera.orthographicSize > 9)
+            while (MainCamera.orthographicSize > 9.01f)
             {
                 MainCamera.orthographicSize = Mathf.SmoothDamp(MainCamera.orthographicSize, 9, ref size, 1f);
                 MainCamera.transform.localPosition = Vector3.SmoothDamp(MainCamera.transform.localPosition, new Vector3(-7f, -4, 0), ref velocity2, 0.8f);

@@ -144,7 +144,7 @@ public class Level5_CameraAnimation : CameraAnimation
 
                 // The zoom back from 20 goes downward, so the test is <=. A size already below the
                 // target ends the shot on its first frame.
-                if (MainCamera.orthographicSize <= 13.45f)
+                if (MainCamera.orthographicSize <= 13.451f)
                 {
                     b_EpicSceneZoomBack = false;
                 }
@@ -154,7 +154,7 @@ public class Level5_CameraAnimation : CameraAnimation
                 MainCamera.orthographicSize = Mathf.SmoothDamp(MainCamera.orthographicSize, 16, ref size, 1.5f);
                 MainCamera.transform.localPosition = Vector3.SmoothDamp(MainCamera.transform.localPosition, new Vector3(0, 0, 0), ref velocity2, 1.5f);
 
-                if (MainCamera.orthographicSize <= 16)
+                if (MainCamera.orthographicSize <= 16.01f)
                 {
                     b_EpicSceneZoomBack = false;
                 }

@@ -24,7 +24,6 @@ public class Level8_CameraAnimation : CameraAnimation {
 				MainCamera.orthographicSize = Mathf.SmoothDamp (MainCamera.orthographicSize, 13.45f, ref size, 2f);
 				MainCamera.transform.localPosition = Vector3.SmoothDamp (MainCamera.transform.localPosition, new Vector3 (0f, 0f, 0f), ref velocity, 2f);
 				yield return new WaitForSeconds (0f);
-				EndCinematic ();
 			}
 		} else if (ScreenSize == "4:3") {
 			
@@ -32,11 +31,11 @@ public class Level8_CameraAnimation : CameraAnimation {
 				MainCamera.orthographicSize = Mathf.SmoothDamp (MainCamera.orthographicSize, 18f, ref size, 2f);
 				MainCamera.transform.localPosition = Vector3.SmoothDamp (MainCamera.transform.localPosition, new Vector3 (0f, 0f, 0f), ref velocity, 2f);
 				yield return new WaitForSeconds (0f);
-				EndCinematic ();
 			}
 		}
-		// The UI fades in once the zoom finishes, or straight away when the ratio matches neither
-		// case.
+		// The bars leave and the UI fades in once the zoom finishes, or straight away when the
+		// ratio matches neither case.
+		EndCinematic ();
 		UICont.UIFadeIn (true);
 	}
 	

@@ -103,8 +103,8 @@ public class Level8_MusicPlatform : MonoBehaviour {
 		if(!Dectetion.enabled){
 			Uri.transform.parent = null;
 			Uri.GetComponent<UriMovement>().UnPauseMovement(1f);
-			animator.SetBool ("Move", false);
 		}
+		animator.SetBool ("Move", false);
 	}
 
 	public void Update(){

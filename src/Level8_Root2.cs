@@ -19,7 +19,7 @@ public class Level8_Root2 : MonoBehaviour {
 			Timer_Exit = 0;
 			if (Timer_Enter >= 1.5f && B_Enter == false) {
 				B_Enter = true;
-				AM.PlaySoundEffect (2);
+				AM.PlaySoundEffect (3);
 				Root2.SetBool("GoUp",false);
 				// Brief freeze, then movement returns after 3 seconds while the root rises.
 				Uri.PauseMovementFreeze();
@@ -42,7 +42,7 @@ public class Level8_Root2 : MonoBehaviour {
 
 				B_Enter = false;
 				B_Exit = false;
-				AM.PlaySoundEffect(3);
+				AM.PlaySoundEffect(2);
 				Timer_Enter = 0;
 				Root2.SetBool("GoUp",true);
 			}

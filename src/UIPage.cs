@@ -110,14 +110,16 @@ public class UIPage : MonoBehaviour {
     }
 
     public void MoveDown() {
-        // A page that is being removed is not pulled down, so its fall tween is not replaced.
+        // A page that is being removed is not pulled down or up, so its fall tween is not replaced.
         if (!B_remove) {
             LeanTween.moveLocalY(gameObject, -0.3f, 0.5f);
         }
     }
 
     public void MoveUp() {
-        LeanTween.moveLocalY(gameObject, 0, 0.5f);
+        if (!B_remove) {
+            LeanTween.moveLocalY(gameObject, 0, 0.5f);
+        }
     }
 
     /// <summary>

@@ -188,7 +188,9 @@ public class UIPause : UIBaseClass
                         PauseFunction.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 0);
                     }
 
-                    UICont.EnableButtonFunction();
+                    if (UICont != null) {
+                        UICont.EnableButtonFunction();
+                    }
 
                     B_PauseButtonPause = false;
                     LeanTween.resumeAll();

@@ -64,6 +64,12 @@ public class HudTests : SceneTest
 		Assert.True(Alpha(faded) > alpha);
 		Assert.All(new Component[] { s.Reset, s.Mute, s.Exit }, b => Assert.True(b.GetComponent<BoxCollider>().enabled));
 		Assert.Equal(1f, sparks.time, 3);
+		UIController ui = s.Pause.UICont;
+		s.Pause.UICont = null;
+		Tap(s.Pause);
+		Tap(s.Pause);
+		Assert.Equal(1f, Time.timeScale);
+		s.Pause.UICont = ui;
 
 		Tap(s.Reset);
 		Tap(s.Pause);

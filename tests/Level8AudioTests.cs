@@ -106,7 +106,7 @@ public class Level8AudioTests : SceneTest
 		r1.Uri = r2.Uri = r3.Uri = h;
 		r1.AM = r2.AM = r3.AM = am;
 		Engine.Step(Frame);
-		foreach ((MonoBehaviour r, string rest, int rise, int sink) in new (MonoBehaviour, string, int, int)[] { (r1, "GoDown", 3, 2), (r2, "GoUp", 2, 3), (r3, "GoUp", 3, 2) })
+		foreach ((MonoBehaviour r, string rest, int rise, int sink) in new (MonoBehaviour, string, int, int)[] { (r1, "GoDown", 3, 2), (r2, "GoUp", 3, 2), (r3, "GoUp", 3, 2) })
 		{
 			Animator a = r.GetComponent<Animator>();
 			r.SendMessage("Reset");
@@ -199,7 +199,7 @@ public class Level8AudioTests : SceneTest
 	}
 
 	[Fact]
-	public void AudioManagerPlaysStopsAndFadesAndFadeOutMusicCutsAtOnce()
+	public void AudioManagerPlaysStopsAndFadesAndFadeOutMusicFadesOverFrames()
 	{
 		AudioManager am = Audio<AudioManager>(3);
 		FadeOutMusic f = Add<FadeOutMusic>("FadeOutMusic");
@@ -228,9 +228,19 @@ public class Level8AudioTests : SceneTest
 
 		f.AS.Play();
 		f.FadeOut();
+		Engine.Run(0.5f);
+		Assert.True(f.AS.volume > 0.4f && f.AS.isPlaying);
+		Engine.Run(0.6f);
 		Assert.False(f.AS.volume > 0 || f.AS.isPlaying);
+		Time.timeScale = 0;
 		f.FadeIn();
-		Assert.True(f.AS.volume == 1 && f.AS.isPlaying);
+		Engine.Run(1f);
+		Assert.True(f.AS.volume < 0.1f && f.AS.isPlaying);
+		Time.timeScale = 1;
+		Engine.Run(1f);
+		Assert.True(f.AS.volume > 0.4f && f.AS.volume < 0.6f);
+		Engine.Run(1.1f);
+		Assert.Equal(1f, f.AS.volume);
 	}
 
 	[Fact]
