@@ -15,7 +15,7 @@ public class CheckpointManager : MonoBehaviour {
 	{
 		// The reset handler is registered here and removed in LoadLevel, so the static event never
 		// holds this manager past its level.
-		FadeFilter.ResetEvent += new FadeFilter.DReset(ResetFunction); 
+		FadeFilter.ResetEvent += ResetFunction; 
 	}
 
 	void ResetFunction()
@@ -63,6 +63,6 @@ public class CheckpointManager : MonoBehaviour {
 	
 	public virtual void LoadLevel()
 	{
-		FadeFilter.ResetEvent -= new FadeFilter.DReset(ResetFunction);
+		FadeFilter.ResetEvent -= ResetFunction;
 	}
 }

@@ -18,8 +18,8 @@ public class ExitLayer : MonoBehaviour {
 
 	void Start ()
 	{
-		Exit.ExitHintStart += new UIExit.DExitHintStart(PlayHint);
-		Exit.ExitHintEnd += new UIExit.DExitHintEnd(StopHint);
+		Exit.ExitHintStart += PlayHint;
+		Exit.ExitHintEnd += StopHint;
 	}
 
 	/// <summary>

@@ -13,8 +13,8 @@ public class ExitObject : MonoBehaviour {
 	protected virtual void Start ()
 	{
 		ScreenSize = PlayerPrefs.GetString ("ScreenSize");
-		Exit.ExitHintStart += new UIExit.DExitHintStart(PlayHint);
-		Exit.ExitHintEnd += new UIExit.DExitHintEnd(StopHint);
+		Exit.ExitHintStart += PlayHint;
+		Exit.ExitHintEnd += StopHint;
 	}
 
 	void OnTriggerEnter(Collider other)

@@ -24,7 +24,7 @@ public class FadeFilter : MonoBehaviour {
 	void Start()
 	{
 		// A no-op subscriber keeps ResetEventEarly non-null so that Invoke does not throw.
-		ResetEventEarly += new DResetEarly(BlankFunction);
+		ResetEventEarly += BlankFunction;
 	}
 
 

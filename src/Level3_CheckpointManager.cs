@@ -28,7 +28,7 @@ public class Level3_CheckpointManager : CheckpointManager
     {
         SetCharacterPosition();
         // Scene1 runs on each fade reset until CheckPoint2 removes it.
-        FadeFilter.ResetEvent += new FadeFilter.DReset(Scene1);
+        FadeFilter.ResetEvent += Scene1;
     }
 
     void Scene1()
@@ -44,12 +44,12 @@ public class Level3_CheckpointManager : CheckpointManager
         SetStep(2);
         StartCoroutine(StartHint1());
 
-        // Delegates are compared by target and method, so a new delegate removes the handler added
-        // earlier.
-        FadeFilter.ResetEvent -= new FadeFilter.DReset(Scene1);
-        FadeFilter.ResetEvent += new FadeFilter.DReset(Scene2);
+        // Delegates are compared by target and method, so removing the method drops the handler
+        // added earlier.
+        FadeFilter.ResetEvent -= Scene1;
+        FadeFilter.ResetEvent += Scene2;
         // The early reset runs the book's early reset before the full Scene2 reset.
-        FadeFilter.ResetEventEarly += new FadeFilter.DResetEarly(Scene2Early);
+        FadeFilter.ResetEventEarly += Scene2Early;
     }
 
     IEnumerator StartHint1()
@@ -90,10 +90,10 @@ public class Level3_CheckpointManager : CheckpointManager
         SetStep(3);
         StartCoroutine(StartHint2());
 
-        FadeFilter.ResetEvent += new FadeFilter.DReset(Scene3);
+        FadeFilter.ResetEvent += Scene3;
 
-        FadeFilter.ResetEvent -= new FadeFilter.DReset(Scene2);
-        FadeFilter.ResetEventEarly -= new FadeFilter.DResetEarly(Scene2Early);
+        FadeFilter.ResetEvent -= Scene2;
+        FadeFilter.ResetEventEarly -= Scene2Early;
     }
 
     IEnumerator StartHint2()
@@ -111,8 +111,8 @@ public class Level3_CheckpointManager : CheckpointManager
     {
         StartNewScene(4);
 
-        FadeFilter.ResetEvent -= new FadeFilter.DReset(Scene3);
-        FadeFilter.ResetEvent += new FadeFilter.DReset(Scene4);
+        FadeFilter.ResetEvent -= Scene3;
+        FadeFilter.ResetEvent += Scene4;
     }
 
     void Scene4()
@@ -126,7 +126,7 @@ public class Level3_CheckpointManager : CheckpointManager
 
     public override void LoadLevel()
     {
-        FadeFilter.ResetEvent -= new FadeFilter.DReset(Scene4);
+        FadeFilter.ResetEvent -= Scene4;
         // The scene loads after 0.3 seconds, so the base LoadLevel runs first.
         StartCoroutine(LoadLevelDelay(1));
         base.LoadLevel();
@@ -136,11 +136,11 @@ public class Level3_CheckpointManager : CheckpointManager
     {
         // Removes every handler from the shared reset events so none of them runs on an object
         // from this scene after leaving it.
-        FadeFilter.ResetEventEarly -= new FadeFilter.DResetEarly(Scene2Early);
-        FadeFilter.ResetEvent -= new FadeFilter.DReset(Scene4);
-        FadeFilter.ResetEvent -= new FadeFilter.DReset(Scene3);
-        FadeFilter.ResetEvent -= new FadeFilter.DReset(Scene2);
-        FadeFilter.ResetEvent -= new FadeFilter.DReset(Scene1);
+        FadeFilter.ResetEventEarly -= Scene2Early;
+        FadeFilter.ResetEvent -= Scene4;
+        FadeFilter.ResetEvent -= Scene3;
+        FadeFilter.ResetEvent -= Scene2;
+        FadeFilter.ResetEvent -= Scene1;
 
         StartCoroutine(LoadLevelDelay(1));
         base.LoadLevel();

@@ -19,7 +19,7 @@ public class Level8_CheckPointManager : CheckpointManager
 	{
 		StartNewScene(1);
 
-		FadeFilter.ResetEvent += new FadeFilter.DReset(Scene1);
+		FadeFilter.ResetEvent += Scene1;
 	}
 
 	void Scene1()
@@ -33,8 +33,8 @@ public class Level8_CheckPointManager : CheckpointManager
 	{
 		StartNewScene(2);
 
-		FadeFilter.ResetEvent -= new FadeFilter.DReset(Scene1);
-		FadeFilter.ResetEvent += new FadeFilter.DReset(Scene2);
+		FadeFilter.ResetEvent -= Scene1;
+		FadeFilter.ResetEvent += Scene2;
 	}
 
 	void Scene2()
@@ -50,8 +50,8 @@ public class Level8_CheckPointManager : CheckpointManager
 	public override void LoadLevel()
 	{
 		// Removing a handler that was never added does nothing.
-		FadeFilter.ResetEvent -= new FadeFilter.DReset(Scene1);
-		FadeFilter.ResetEvent -= new FadeFilter.DReset(Scene2);
+		FadeFilter.ResetEvent -= Scene1;
+		FadeFilter.ResetEvent -= Scene2;
 		// The scene loads after 0.3 seconds, so the base LoadLevel runs first.
 		StartCoroutine(LoadLevelDelay(1));
 		base.LoadLevel();

@@ -13,8 +13,8 @@ public class MuteObject : MonoBehaviour {
 	protected virtual void Start ()
 	{
 		ScreenSize = PlayerPrefs.GetString ("ScreenSize");
-		Mute.MuteHintStart += new UIMute.DMuteHintStart(PlayHint);
-		Mute.MuteHintEnd += new UIMute.DMuteHintEnd(StopHint);
+		Mute.MuteHintStart += PlayHint;
+		Mute.MuteHintEnd += StopHint;
 	}
 	
 	void OnTriggerEnter(Collider other)
@@ -24,7 +24,7 @@ public class MuteObject : MonoBehaviour {
 			OnTriggerFunction();
 			// Each entry adds a PressFunction subscription. OffTriggerFunction and Reset each
 			// remove one.
-			Mute.MutePress += new UIMute.DMutePress(PressFunction);
+			Mute.MutePress += PressFunction;
 			
 			Temp = other.transform.parent.gameObject;
 
@@ -59,7 +59,7 @@ public class MuteObject : MonoBehaviour {
 	{
 		HintParticle.Stop();
 		HintParticle.Clear();
-		Mute.MutePress -= new UIMute.DMutePress(PressFunction);
+		Mute.MutePress -= PressFunction;
 		Temp = null;
 	}
 
@@ -97,7 +97,7 @@ public class MuteObject : MonoBehaviour {
 
 	public virtual void Reset()
 	{
-		Mute.MutePress -= new UIMute.DMutePress(PressFunction);
+		Mute.MutePress -= PressFunction;
 		HintParticle.Stop();
 		HintParticle.Clear();
 	}

@@ -13,8 +13,8 @@ public class PauseObject : MonoBehaviour {
 	// Use this for initialization
 	protected virtual void Start () {
 		ScreenSize = PlayerPrefs.GetString("ScreenSize");
-		Pause.PauseHintStart += new UIPause.DPauseHintStart(PlayHint);
-		Pause.PauseHintEnd += new UIPause.DPauseHintEnd(StopHint);
+		Pause.PauseHintStart += PlayHint;
+		Pause.PauseHintEnd += StopHint;
 	}
 
 	protected virtual void OnTriggerEnter(Collider other) {
@@ -22,7 +22,7 @@ public class PauseObject : MonoBehaviour {
 			OnTriggerFunction();
 			// Subscribed on each entry and removed in OffTriggerFunction, so presses reach this
 			// object only while the button sits here.
-			Pause.PausePress += new UIPause.DPausePress(PressFunction);
+			Pause.PausePress += PressFunction;
 			Temp = other.transform.parent.gameObject;
 
 			if(!b_PauseDoor)Temp.GetComponent<UIPause>().PuzzleAnimation();
@@ -43,7 +43,7 @@ public class PauseObject : MonoBehaviour {
 
 	}
 	protected virtual void OffTriggerFunction(){
-		Pause.PausePress -= new UIPause.DPausePress(PressFunction);
+		Pause.PausePress -= PressFunction;
 		HintParticle.Stop();
 		HintParticle.Clear();
 		Temp = null;

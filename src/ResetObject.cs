@@ -9,8 +9,8 @@ public class ResetObject : MonoBehaviour {
 
 	// Use this for initialization
 	protected virtual void Start () {
-		ResetButton.ResetHintStart += new UIReset.DResetHintStart(PlayHint);
-		ResetButton.ResetHintEnd += new UIReset.DResetHintEnd(StopHint);
+		ResetButton.ResetHintStart += PlayHint;
+		ResetButton.ResetHintEnd += StopHint;
 	}
 	
 	void OnTriggerEnter(Collider other) {
