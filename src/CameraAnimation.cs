@@ -13,7 +13,7 @@ public class CameraAnimation : MonoBehaviour {
 	float shake_decay;
 	float shake_intensity;
 	protected float _size;
-	float CamereXPosition;
+	float CameraXPosition;
 	float CameraSpeed = 1f;
 	bool B_nextscene;
 	protected string ScreenSize;
@@ -21,21 +21,21 @@ public class CameraAnimation : MonoBehaviour {
 	public void MoveNextScene(int SceneNumber)
 	{
 		// Each scene is 48 units wide along x, so scene 2 targets x = 96.
-		CamereXPosition = SceneNumber * 48;
+		CameraXPosition = SceneNumber * 48;
 		CameraSpeed = 1f;
 		B_nextscene = true;
 	}
 
-	public void MoveNextSceneHardcode(float Xpositon)
+	public void MoveNextSceneHardcode(float XPosition)
 	{
-		CamereXPosition = Xpositon;
+		CameraXPosition = XPosition;
 		CameraSpeed = 1f;
 		B_nextscene = true;
 	}
 
-	public void MoveNextSceneHardcode(float Xpositon, float cameraspeed)
+	public void MoveNextSceneHardcode(float XPosition, float cameraspeed)
 	{
-		CamereXPosition = Xpositon;
+		CameraXPosition = XPosition;
 		CameraSpeed = cameraspeed;
 		B_nextscene = true;
 	}
@@ -69,10 +69,10 @@ public class CameraAnimation : MonoBehaviour {
 		// The snap check below runs even when no move is pending; the flag only gates the
 		// SmoothDamp step.
 		if(B_nextscene)
-		transform.localPosition = Vector3.SmoothDamp(transform.localPosition, new Vector3(CamereXPosition,transform.localPosition.y,transform.localPosition.z), ref velocity, CameraSpeed);
+		transform.localPosition = Vector3.SmoothDamp(transform.localPosition, new Vector3(CameraXPosition,transform.localPosition.y,transform.localPosition.z), ref velocity, CameraSpeed);
 		// SmoothDamp approaches the target without ever landing on it, so within 0.1 units counts
 		// as arrived.
-		if(Mathf.Abs(transform.localPosition.x - CamereXPosition) <= 0.1f)
+		if(Mathf.Abs(transform.localPosition.x - CameraXPosition) <= 0.1f)
 		{
 			B_nextscene = false;
 		}

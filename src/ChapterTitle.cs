@@ -21,7 +21,7 @@ public class ChapterTitle : MonoBehaviour {
 	public Sprite INDSmall;
 	public Sprite ThaiBig;
 	public Sprite ThaiSmall;
-	private int Languague;
+	private int Language;
 
 	void Start ()
 	{
@@ -29,11 +29,11 @@ public class ChapterTitle : MonoBehaviour {
 		// happen in the same frame.
 		LeanTween.alpha(BigTitle,1f,2f).setOnComplete(BigTitleFinish);
 
-		Languague = PlayerPrefs.GetInt ("Languague");
+		Language = PlayerPrefs.GetInt ("Languague");
 		
 		// Languages are 1 to 6. Any other value, including 0 when the preference is unset, leaves
 		// the sprites set in the scene.
-		switch(Languague)
+		switch(Language)
 		{
 		case 1:
 			BigTitle.GetComponent<SpriteRenderer>().sprite = ENBig;

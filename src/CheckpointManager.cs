@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CheckpointManager : MonoBehaviour {
 	
-	Vector3 InitialCharactorPosition;
+	Vector3 InitialCharacterPosition;
 	Vector3 InitialCharacterRotation;
 	int InitialCharacterDirection;
 	public UIController UICont;
@@ -25,7 +25,7 @@ public class CheckpointManager : MonoBehaviour {
 
 	protected void ResetPlayerPosition()
 	{
-		Player.Reset(InitialCharactorPosition,InitialCharacterRotation,InitialCharacterDirection);
+		Player.Reset(InitialCharacterPosition,InitialCharacterRotation,InitialCharacterDirection);
 	}
 	
 	/// <summary>
@@ -34,7 +34,7 @@ public class CheckpointManager : MonoBehaviour {
 	protected void SetCharacterPosition()
 	{
 		InitialCharacterRotation = Player.GetComponent<UriMovement>().Uri.transform.localEulerAngles;
-		InitialCharactorPosition = Player.transform.localPosition;
+		InitialCharacterPosition = Player.transform.localPosition;
 		InitialCharacterDirection = Player.GetComponent<UriMovement>().Direction;
 	}
 

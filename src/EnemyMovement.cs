@@ -6,7 +6,7 @@ public class EnemyMovement : MonoBehaviour {
 	public float WalkSpeed;
 	public float Gravity;
 	public Animator animator;
-	protected Vector3 InitalPosition;
+	protected Vector3 InitialPosition;
 	protected Vector3 InitialRotation;
 	protected Vector3 moveDirection;
 	CharacterController Controller;
@@ -14,7 +14,7 @@ public class EnemyMovement : MonoBehaviour {
 	public virtual void Start ()
 	{
 		Controller = GetComponent<CharacterController>();
-		InitalPosition = transform.localPosition;
+		InitialPosition = transform.localPosition;
 		InitialRotation = transform.localEulerAngles;
 		// Gravity is stored once as a constant vertical speed. Only x is changed after this.
 		moveDirection.y = Gravity;
@@ -34,7 +34,7 @@ public class EnemyMovement : MonoBehaviour {
 		Stop();
 		animator.SetBool ("Walk", false);
 		animator.SetBool ("Run", false);
-		transform.localPosition = InitalPosition;
+		transform.localPosition = InitialPosition;
 		transform.localEulerAngles = InitialRotation;
 	}
 

@@ -20,11 +20,11 @@ public class Level3_LevelController : LevelController
         PlayerPrefs.SetInt("Lastplaylevel", _level+2);
 
         // Step saved by the event manager at each checkpoint; 0 when nothing has been saved.
-        CurrenSceneLevel = PlayerPrefs.GetInt("Level3");
+        CurrentSceneLevel = PlayerPrefs.GetInt("Level3");
 
         // Each saved step places the camera and player at its index in the position arrays; steps
         // above 5 do nothing here.
-        switch (CurrenSceneLevel)
+        switch (CurrentSceneLevel)
         {
             case 0:
                 UICont.SetStep(8);
@@ -88,7 +88,7 @@ public class Level3_LevelController : LevelController
         base.FinishFadeOut();
 
         // Starts the step's activity once the fade has finished.
-        switch (CurrenSceneLevel)
+        switch (CurrentSceneLevel)
         {
             case 0:
                 Horse.StartAnimation();

@@ -5,7 +5,7 @@ using System.Collections; using System.Collections.Generic; using UnityEngine;
 /// </summary>
 public class Level5_CameraAnimation : CameraAnimation
 {
-    bool b_StratingCinematic;
+    bool b_StartingCinematic;
     bool b_EpicSceneZoomIn;
     bool b_EpicSceneZoomOut;
     bool b_EpicSceneZoomBack;
@@ -26,7 +26,7 @@ public class Level5_CameraAnimation : CameraAnimation
     public UIController UICont;
 
     public void StartingCinematic() {
-        b_StratingCinematic = true;
+        b_StartingCinematic = true;
     }
 
     public void EpicSceneZoomIn() {
@@ -88,7 +88,7 @@ public class Level5_CameraAnimation : CameraAnimation
 
     protected override void Update()
     {
-        if (b_StratingCinematic)
+        if (b_StartingCinematic)
         {
             if (ScreenSize == "16:9") {
                 MainCamera.orthographicSize = Mathf.SmoothDamp(MainCamera.orthographicSize, 13.45f, ref size, 1.5f);
@@ -98,7 +98,7 @@ public class Level5_CameraAnimation : CameraAnimation
                 // 13.45; an exact comparison might never end the zoom.
                 if (MainCamera.orthographicSize >= 13.449f)
                 {
-                    b_StratingCinematic = false;
+                    b_StartingCinematic = false;
                 }
             }
             else if (ScreenSize == "4:3")
@@ -109,7 +109,7 @@ public class Level5_CameraAnimation : CameraAnimation
                 // Same early stop as the 16:9 case, 15.99 against a target of 16.
                 if (MainCamera.orthographicSize >= 15.99f)
                 {
-                    b_StratingCinematic = false;
+                    b_StartingCinematic = false;
                 }
             }
         }

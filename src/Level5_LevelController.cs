@@ -21,9 +21,9 @@ public class Level5_LevelController : LevelController
         PlayerPrefs.SetInt("Lastplaylevel", _level + 2);
 
         // A missing key reads as 0, so a first play runs the opening cinematic.
-        CurrenSceneLevel = PlayerPrefs.GetInt("Level5");
+        CurrentSceneLevel = PlayerPrefs.GetInt("Level5");
 
-        switch (CurrenSceneLevel)
+        switch (CurrentSceneLevel)
         {
             case 0:
                 uiExit.InitialLayer = 2;
@@ -94,7 +94,7 @@ public class Level5_LevelController : LevelController
     protected override void FinishFadeOut()
     {
         base.FinishFadeOut();
-        switch (CurrenSceneLevel)
+        switch (CurrentSceneLevel)
         {
             case 0:
                 UriAnimator.SetTrigger("LV5Cinematic1");

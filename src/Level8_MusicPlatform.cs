@@ -31,11 +31,11 @@ public class Level8_MusicPlatform : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Move the specified YPosition and BirdNum.
+	/// Move the specified XPosition and BirdNum.
 	/// </summary>
-	/// <param name="YPosition">Y Position.</param>
+	/// <param name="XPosition">X position.</param>
 	/// <param name="BirdNum">Bird number.</param>
-	public void Move(int YPosition,int BirdNum){
+	public void Move(int XPosition,int BirdNum){
 
 		// B_Moving blocks a second bird from starting a tween while one is still running.
 		if (!B_Moving) {
@@ -44,14 +44,14 @@ public class Level8_MusicPlatform : MonoBehaviour {
 			if (CurrentNumber + 1 == BirdNum) {
 				B_Moving = true;
 				animator.SetBool ("Move", true);
-				LeanTween.moveLocalX (Platform.transform.parent.gameObject, YPosition, 2f).setOnComplete (FinishMove).setDelay (1f);
+				LeanTween.moveLocalX (Platform.transform.parent.gameObject, XPosition, 2f).setOnComplete (FinishMove).setDelay (1f);
 			}
 			// Backward moves take the previous bird, but none are allowed once the count reaches
 			// 3.
 			if (CurrentNumber - 1 == BirdNum && CurrentNumber != 3) {
 				B_Moving = true;
 				animator.SetBool ("Move", true);
-				LeanTween.moveLocalX (Platform.transform.parent.gameObject, YPosition, 2f).setOnComplete (FinishMoveDeduct).setDelay (1f);
+				LeanTween.moveLocalX (Platform.transform.parent.gameObject, XPosition, 2f).setOnComplete (FinishMoveDeduct).setDelay (1f);
 			}
 		}
 

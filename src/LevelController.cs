@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LevelController : MonoBehaviour {
 
-	protected int CurrenSceneLevel;
+	protected int CurrentSceneLevel;
 	public UIController UICont;
 	public ChapterTitle Title;
 	public Vector3[] PlayerPosition;

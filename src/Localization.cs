@@ -15,17 +15,17 @@ public class Localization : MonoBehaviour {
 	public Sprite SpriteJP_Android;
 	public Sprite SpriteIndo_Android;
 	public Sprite SpriteThai_Android;
-	int Languague;
+	int Language;
 	public bool DifferentPlatform;
 
 	void Start ()
 	{
-		Languague = PlayerPrefs.GetInt ("Languague");
+		Language = PlayerPrefs.GetInt ("Languague");
 		// DifferentPlatform picks the alternate sprite set instead of the default one.
 		if(!DifferentPlatform)
 		{
 			// Languages are 1 to 6, and any other value keeps the sprite assigned in the scene.
-			switch(Languague)
+			switch(Language)
 			{
 			case 1:
 				SpriteRenderer.sprite = SpriteEn;
@@ -48,7 +48,7 @@ public class Localization : MonoBehaviour {
 			}	
 		}else
 		{
-			switch(Languague)
+			switch(Language)
 			{
 			case 1:
 				SpriteRenderer.sprite = SpriteEn_Android;

@@ -67,11 +67,11 @@ public class UIPage : MonoBehaviour {
             }
 
             // Every removed page, draggable or not, fades out over 2 s and is then destroyed.
-            LeanTween.alpha(gameObject, 0, 2).setUseEstimatedTime(true).setOnComplete(DestoryObject);
+            LeanTween.alpha(gameObject, 0, 2).setUseEstimatedTime(true).setOnComplete(DestroyObject);
         }
     }
 
-    void DestoryObject() {
+    void DestroyObject() {
         Destroy(gameObject);
     }
 
