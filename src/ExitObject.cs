@@ -6,7 +6,7 @@ public class ExitObject : MonoBehaviour {
 	public Vector3 SnapPositionIpad;
 	public ParticleSystem HintParticle;
 	public UIExit Exit;
-	GameObject Temp;
+	GameObject SnappedButton;
 	public bool b_ExitDoor;
 	private string ScreenSize;
 
@@ -26,23 +26,23 @@ public class ExitObject : MonoBehaviour {
 				Exit.OnDragAnimation();
 			}
 
-			// The subclass hook runs before the snap, and before Temp is assigned.
+			// The subclass hook runs before the snap, and before SnappedButton is assigned.
 			OnTriggerFunction();
 
 			// The tagged collider is a child, so its parent is the dragged piece that gets
 			// snapped.
-			Temp = other.transform.parent.gameObject;
+			SnappedButton = other.transform.parent.gameObject;
 			// Snap positions exist only for 16:9 and 4:3. Any other ratio leaves the piece where
 			// it was dropped.
 			if(ScreenSize == "16:9")
 			{
-				LeanTween.moveLocalX(Temp,SnapPositionIphone.x,.5f);
-				LeanTween.moveLocalY(Temp,SnapPositionIphone.y,.5f);
+				LeanTween.moveLocalX(SnappedButton,SnapPositionIphone.x,.5f);
+				LeanTween.moveLocalY(SnappedButton,SnapPositionIphone.y,.5f);
 			}
 			else if(ScreenSize == "4:3")
 			{
-				LeanTween.moveLocalX(Temp,SnapPositionIpad.x,.5f);
-				LeanTween.moveLocalY(Temp,SnapPositionIpad.y,.5f);
+				LeanTween.moveLocalX(SnappedButton,SnapPositionIpad.x,.5f);
+				LeanTween.moveLocalY(SnappedButton,SnapPositionIpad.y,.5f);
 			}
 			else 
 			{
@@ -59,7 +59,7 @@ public class ExitObject : MonoBehaviour {
 	{
 		HintParticle.Stop();
 		HintParticle.Clear();
-		Temp = null;
+		SnappedButton = null;
 	}
 
 	protected virtual void PressFunction()
@@ -84,11 +84,11 @@ public class ExitObject : MonoBehaviour {
 
 	public virtual void Update()
 	{
-		if(Temp != null)
+		if(SnappedButton != null)
 		{
 			// When the player starts dragging the snapped piece away, the piece counts as
 			// released.
-			if(Temp.GetComponent<UIExit>().B_Drag)
+			if(SnappedButton.GetComponent<UIExit>().B_Drag)
 			{
 				OffTriggerFunction();
 			}

@@ -36,15 +36,15 @@ public class FadeFilter : MonoBehaviour {
 	public void FadeOut(System.Action finish , float time)
 	{
 		// The tween is looked up again by id before the completion callback is attached.
-		int a = LeanTween.alpha(gameObject,0f,time).id;
-		LTDescr descr = LeanTween.descr (a);
+		int id = LeanTween.alpha(gameObject,0f,time).id;
+		LTDescr descr = LeanTween.descr (id);
 		descr.setOnComplete (finish);
 	}
 
 	public void FadeOut(System.Action finish)
 	{
-		int a = LeanTween.alpha(gameObject,0f,1f).id;
-		LTDescr descr = LeanTween.descr (a);
+		int id = LeanTween.alpha(gameObject,0f,1f).id;
+		LTDescr descr = LeanTween.descr (id);
 		descr.setOnComplete (finish);
 	}
 
@@ -60,15 +60,15 @@ public class FadeFilter : MonoBehaviour {
 
 	public void FadeIn(System.Action finish, float time)
 	{
-		int a = LeanTween.alpha(gameObject,1f,time).id;
-		LTDescr descr = LeanTween.descr (a);
+		int id = LeanTween.alpha(gameObject,1f,time).id;
+		LTDescr descr = LeanTween.descr (id);
 		descr.setOnComplete (finish);
 	}
 
 	public void FadeIn(System.Action finish)
 	{
-		int a = LeanTween.alpha(gameObject,1f,2f).id;
-		LTDescr descr = LeanTween.descr (a);
+		int id = LeanTween.alpha(gameObject,1f,2f).id;
+		LTDescr descr = LeanTween.descr (id);
 		descr.setOnComplete (finish);
 	}
 
@@ -129,8 +129,8 @@ public class FadeFilter : MonoBehaviour {
 	public void FadeOutResetNoSpawnUI()
 	{
 		ResetEventEarly.Invoke ();
-		int a = LeanTween.alpha(gameObject,1f,2f).id;
-		LTDescr descr = LeanTween.descr (a);
+		int id = LeanTween.alpha(gameObject,1f,2f).id;
+		LTDescr descr = LeanTween.descr (id);
 		descr.setOnComplete (FadeOutCompleteResetNoSpawnUI);
 	}
 

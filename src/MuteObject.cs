@@ -6,7 +6,7 @@ public class MuteObject : MonoBehaviour {
 	public Vector3 SnapPositionIpad;
 	public ParticleSystem HintParticle;
 	public UIMute Mute;
-	GameObject Temp;
+	GameObject SnappedButton;
 	public bool b_MuteDoor;
 	private string ScreenSize;
 
@@ -26,23 +26,23 @@ public class MuteObject : MonoBehaviour {
 			// remove one.
 			Mute.MutePress += PressFunction;
 			
-			Temp = other.transform.parent.gameObject;
+			SnappedButton = other.transform.parent.gameObject;
 
 			// Door targets skip the puzzle animation but still snap the piece.
 			if(!b_MuteDoor)
 			{
-				Temp.GetComponent<UIMute>().PuzzleAnimation();
+				SnappedButton.GetComponent<UIMute>().PuzzleAnimation();
 			}
 
 			if(ScreenSize == "16:9")
 			{
-				LeanTween.moveLocalX(Temp,SnapPositionIphone.x,.5f);
-				LeanTween.moveLocalY(Temp,SnapPositionIphone.y,.5f);
+				LeanTween.moveLocalX(SnappedButton,SnapPositionIphone.x,.5f);
+				LeanTween.moveLocalY(SnappedButton,SnapPositionIphone.y,.5f);
 			}
 			else if(ScreenSize == "4:3")
 			{
-				LeanTween.moveLocalX(Temp,SnapPositionIpad.x,.5f);
-				LeanTween.moveLocalY(Temp,SnapPositionIpad.y,.5f);
+				LeanTween.moveLocalX(SnappedButton,SnapPositionIpad.x,.5f);
+				LeanTween.moveLocalY(SnappedButton,SnapPositionIpad.y,.5f);
 			}
 			else 
 			{
@@ -60,7 +60,7 @@ public class MuteObject : MonoBehaviour {
 		HintParticle.Stop();
 		HintParticle.Clear();
 		Mute.MutePress -= PressFunction;
-		Temp = null;
+		SnappedButton = null;
 	}
 
 	protected virtual void PressFunction()
@@ -85,10 +85,10 @@ public class MuteObject : MonoBehaviour {
 	
 	public virtual void Update()
 	{
-		if(Temp != null)
+		if(SnappedButton != null)
 		{
 			// Dragging the piece out again releases it and unsubscribes the press handler.
-			if(Temp.GetComponent<UIMute>().B_Drag)
+			if(SnappedButton.GetComponent<UIMute>().B_Drag)
 			{
 				OffTriggerFunction();
 			}

@@ -6,7 +6,7 @@ public class PauseObject : MonoBehaviour {
 	public Vector3 SnapPositionIpad;
 	public ParticleSystem HintParticle;
 	public UIPause Pause;
-	private GameObject Temp;
+	private GameObject SnappedButton;
 	public bool b_PauseDoor;
 
 	private string ScreenSize;
@@ -23,18 +23,18 @@ public class PauseObject : MonoBehaviour {
 			// Subscribed on each entry and removed in OffTriggerFunction, so presses reach this
 			// object only while the button sits here.
 			Pause.PausePress += PressFunction;
-			Temp = other.transform.parent.gameObject;
+			SnappedButton = other.transform.parent.gameObject;
 
-			if(!b_PauseDoor)Temp.GetComponent<UIPause>().PuzzleAnimation();
+			if(!b_PauseDoor)SnappedButton.GetComponent<UIPause>().PuzzleAnimation();
 
 			// Snaps only for "16:9" or "4:3"; any other stored size leaves the button where it
 			// entered.
 			if(ScreenSize == "16:9"){
-				LeanTween.moveLocalX(Temp,SnapPositionIphone.x,0.5f);
-				LeanTween.moveLocalY(Temp,SnapPositionIphone.y,0.5f);
+				LeanTween.moveLocalX(SnappedButton,SnapPositionIphone.x,0.5f);
+				LeanTween.moveLocalY(SnappedButton,SnapPositionIphone.y,0.5f);
 			}else if(ScreenSize == "4:3"){
-				LeanTween.moveLocalX(Temp,SnapPositionIpad.x,0.5f);
-				LeanTween.moveLocalY(Temp,SnapPositionIpad.y,0.5f);
+				LeanTween.moveLocalX(SnappedButton,SnapPositionIpad.x,0.5f);
+				LeanTween.moveLocalY(SnappedButton,SnapPositionIpad.y,0.5f);
 			}else{
 			}
 		}
@@ -46,7 +46,7 @@ public class PauseObject : MonoBehaviour {
 		Pause.PausePress -= PressFunction;
 		HintParticle.Stop();
 		HintParticle.Clear();
-		Temp = null;
+		SnappedButton = null;
 	}
 
 	public virtual void PressFunction() {
@@ -67,7 +67,7 @@ public class PauseObject : MonoBehaviour {
 	// Update is called once per frame
 	protected virtual void Update () {
 		// Dragging the snapped button away releases it and stops the hint.
-		if(Temp!= null && Temp.GetComponent<UIPause>().B_Drag)
+		if(SnappedButton!= null && SnappedButton.GetComponent<UIPause>().B_Drag)
 		{
 			OffTriggerFunction();
 		}

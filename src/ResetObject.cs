@@ -5,7 +5,7 @@ public class ResetObject : MonoBehaviour {
 	public Vector3 SnapPosition;
 	public ParticleSystem HintParticle;
 	public UIReset ResetButton;
-	private GameObject Temp;
+	private GameObject SnappedButton;
 
 	// Use this for initialization
 	protected virtual void Start () {
@@ -17,9 +17,9 @@ public class ResetObject : MonoBehaviour {
 		if(other.tag == "ResetButton"){
 			OnTriggerFunction();
 			// Snaps to one fixed position regardless of screen size.
-			Temp = other.transform.parent.gameObject;
-			LeanTween.moveLocalX(Temp,SnapPosition.x,0.5f);
-			LeanTween.moveLocalY(Temp,SnapPosition.y,0.5f);
+			SnappedButton = other.transform.parent.gameObject;
+			LeanTween.moveLocalX(SnappedButton,SnapPosition.x,0.5f);
+			LeanTween.moveLocalY(SnappedButton,SnapPosition.y,0.5f);
 		}
 	}
 	protected virtual void OnTriggerFunction(){
@@ -28,7 +28,7 @@ public class ResetObject : MonoBehaviour {
 	protected virtual void OffTriggerFunction(){
 		// Stops emitting without Clear, so existing particles fade out normally.
 		HintParticle.Stop();
-		Temp = null;
+		SnappedButton = null;
 	}
 	
 	protected virtual void PressFunction() {
@@ -47,7 +47,7 @@ public class ResetObject : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		if(Temp!= null)
+		if(SnappedButton!= null)
 		{
 		}
 		

@@ -40,9 +40,9 @@ public class UIPause : UIBaseClass
     /// Unity passes true when the app goes to the background and false when it returns.
     /// pauseapplication ignores repeated callbacks with the same value.
     /// </summary>
-    void OnApplicationPause(bool _bool)
+    void OnApplicationPause(bool pauseStatus)
     {
-        if (_bool)
+        if (pauseStatus)
         {
             if (!pauseapplication)
             {
@@ -374,7 +374,7 @@ public class UIPause : UIBaseClass
 
         if(other.tag == "ResetButton")
         {
-            float distFrom = Vector3.Distance(transform.position, other.gameObject.transform.position); ;
+            float distFrom = Vector3.Distance(transform.position, other.gameObject.transform.position);
 
             if(distFrom < 1)
             {

@@ -92,17 +92,17 @@ public class UIReset : UIBaseClass
 
     public void DisableCollider()
     {
-        foreach (BoxCollider AllBoxCollider in AllBoxCollider)
+        foreach (BoxCollider boxCollider in AllBoxCollider)
         {
-            AllBoxCollider.enabled = false;
+            boxCollider.enabled = false;
         }
     }
 
     public void EnableCollider()
     {
-        foreach (BoxCollider AllBoxCollider in AllBoxCollider)
+        foreach (BoxCollider boxCollider in AllBoxCollider)
         {
-            AllBoxCollider.enabled = true;
+            boxCollider.enabled = true;
         }
     }
 

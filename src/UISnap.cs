@@ -16,8 +16,8 @@ public class UISnap : MonoBehaviour {
 	void OnTriggerStay(Collider other){
 		if (FaithBar) {
 			if (other.tag == "FaithPlatform") {
-				GameObject x = other.transform.parent.gameObject;
-				x.transform.localPosition = new Vector3 (x.transform.localPosition.x, SnapY, x.transform.localPosition.z);
+				GameObject bar = other.transform.parent.gameObject;
+				bar.transform.localPosition = new Vector3 (bar.transform.localPosition.x, SnapY, bar.transform.localPosition.z);
 				// The reset button is kept 1.5 below the faith platform.
 				ResetButton.transform.localPosition = new Vector3 (ResetButton.transform.localPosition.x, SnapY - 1.5f, ResetButton.transform.localPosition.z);
 			}
@@ -25,9 +25,9 @@ public class UISnap : MonoBehaviour {
 
         if (ExitButton) {
             if (other.tag == "ExitTransfer") {
-                GameObject g = other.transform.parent.gameObject;
+                GameObject button = other.transform.parent.gameObject;
 
-                g.transform.localPosition = new Vector3(SnapX, SnapY, g.transform.localPosition.z);
+                button.transform.localPosition = new Vector3(SnapX, SnapY, button.transform.localPosition.z);
             }
         }
     }
