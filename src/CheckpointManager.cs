@@ -33,9 +33,9 @@ public class CheckpointManager : MonoBehaviour {
 	/// </summary>
 	protected void SetCharacterPosition()
 	{
-		InitialCharacterRotation = Player.GetComponent<UriMovement>().Uri.transform.localEulerAngles;
+		InitialCharacterRotation = Player.Uri.transform.localEulerAngles;
 		InitialCharacterPosition = Player.transform.localPosition;
-		InitialCharacterDirection = Player.GetComponent<UriMovement>().Direction;
+		InitialCharacterDirection = Player.Direction;
 	}
 
 	public void SetStep(int level)

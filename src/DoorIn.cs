@@ -39,7 +39,7 @@ public class DoorIn : MonoBehaviour {
 
 		gameObject.SetActive(true);
 		door.SetActive(false);
-		LeanTween.cancel(door.gameObject);
+		LeanTween.cancel(door);
 		LeanTween.cancel(gameObject);
 	}
 }

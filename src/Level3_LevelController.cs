@@ -46,7 +46,7 @@ public class Level3_LevelController : LevelController
                 // Matches the framing Scene1Camera1 uses on 16:9.
                 Maincamera.orthographicSize = 7;
                 Maincamera.transform.localPosition = new Vector3(-3.7f, -5, 0);
-                Horse.gameObject.transform.localPosition = new Vector3(-18f, -8.3f, -8);
+                Horse.transform.localPosition = new Vector3(-18f, -8.3f, -8);
                 // Turned off here and back on in FinishFadeOut so the checkpoint does not fire
                 // while the fade runs.
                 CheckPoint[1].SetActive(false);

@@ -19,7 +19,7 @@ public class Level3_TutorialObject : MonoBehaviour
         if (other.tag == "MuteJump")
         {
             Mute.TutorialEnd();
-            Player.GetComponent<UriMovement>().UnPauseMovement();
+            Player.UnPauseMovement();
             Reset.SetActive(true);
             Feithbar.SetActive(true);
             Pause.SetActive(true);

@@ -98,31 +98,31 @@ public class Level5_LevelController : LevelController
         {
             case 0:
                 UriAnimator.SetTrigger("LV5Cinematic1");
-                this.CheckPoint[0].SetActive(true);
+                CheckPoint[0].SetActive(true);
                 break;
             case 1:
-                this.CheckPoint[1].SetActive(true);
+                CheckPoint[1].SetActive(true);
                 break;
             case 2:
-                this.CheckPoint[2].SetActive(true);
+                CheckPoint[2].SetActive(true);
                 break;
             case 3:
-                this.CheckPoint[3].SetActive(true);
+                CheckPoint[3].SetActive(true);
                 break;
             case 4:
                 Uri.GetComponent<UriMovement>().UnPauseMovement();
                 break;
             case 5:
-                this.CheckPoint[5].SetActive(true);
+                CheckPoint[5].SetActive(true);
                 break;
             case 6:
-                this.CheckPoint[6].SetActive(true);
+                CheckPoint[6].SetActive(true);
                 break;
             case 7:
-                this.CheckPoint[7].SetActive(true);
+                CheckPoint[7].SetActive(true);
                 break;
             case 8:
-                this.CheckPoint[8].SetActive(true);
+                CheckPoint[8].SetActive(true);
                 break;
         }
     }

@@ -17,7 +17,7 @@ public class Level5_TutorialObject : MonoBehaviour
     {
         if (other.tag == "ExitTransfer") {
             Exit.TutorialEnd();
-            Player.GetComponent<UriMovement>().UnPauseMovement();
+            Player.UnPauseMovement();
             FeithBar.SetActive(true);
             Reset.SetActive(true);
             Pause.SetActive(true);

@@ -46,7 +46,7 @@ public class Level8_CameraAnimation : CameraAnimation {
 	IEnumerator Camera2(){
 		
 		// Stops at 35.99, short of 36, because SmoothDamp slows down near the target.
-		while(transform.localPosition.y < (35.99f)){
+		while(transform.localPosition.y < 35.99f){
 			transform.localPosition = Vector3.SmoothDamp(transform.localPosition, new Vector3(240,36f,-30f),ref velocity,3f);
 			yield return new WaitForSeconds(0f);
 		}
@@ -54,7 +54,7 @@ public class Level8_CameraAnimation : CameraAnimation {
 
 	IEnumerator Camera3(){
 		// The target Y is 72.2 but the loop ends at 71.5, so the camera stops short of it.
-		while(transform.localPosition.y < (71.5f)){
+		while(transform.localPosition.y < 71.5f){
 			transform.localPosition = Vector3.SmoothDamp(transform.localPosition, new Vector3(240,72.2f,-30f),ref Velocity,2f);
 			yield return new WaitForSeconds(0f);
 		}
@@ -208,15 +208,15 @@ public class Level8_CameraAnimation : CameraAnimation {
 				// The UI camera is set to the final size at once while the main camera eases
 				// toward it.
 				UICont.gameObject.GetComponent<Camera>().orthographicSize = 13.45f;
-				UICont.gameObject.transform.localPosition = new Vector3(0f,0f,0f);
+				UICont.transform.localPosition = new Vector3(0f,0f,0f);
 				yield return new WaitForSeconds (0f);
 			}
 		} else {
-			while (MainCamera.orthographicSize < (17.99)) {
+			while (MainCamera.orthographicSize < 17.99) {
 				MainCamera.transform.localPosition = Vector3.SmoothDamp (MainCamera.transform.localPosition, new Vector3 (0f, 0f, 0f), ref Velocity, 2.5f);
 				MainCamera.orthographicSize = Mathf.SmoothDamp (MainCamera.orthographicSize, 18f, ref size, 2.5f);	
 				UICont.gameObject.GetComponent<Camera>().orthographicSize = 18f;
-				UICont.gameObject.transform.localPosition = new Vector3(0f,0f,0f);
+				UICont.transform.localPosition = new Vector3(0f,0f,0f);
 				yield return new WaitForSeconds (0f);
 			}
 		}

@@ -120,7 +120,7 @@ public class Level8_MusicPlatform : MonoBehaviour {
 		Dectetion.enabled = true;
 		LeanTween.cancel (Platform.transform.parent.gameObject);
 		// Moves the platform's parent, which the tweens move, back to its start.
-		Platform.transform.parent.transform.localPosition = InitialPosiiton;
+		Platform.transform.parent.localPosition = InitialPosiiton;
 		CurrentNumber = 0;
 		animator.SetBool ("GetOn", false);
 		animator.SetBool ("Move", false);

@@ -202,9 +202,8 @@ public class UIReset : UIBaseClass
         // GetComponentInChildren also searches this object, so the button may be this object's own
         // renderer.
         ResetButton = GetComponentInChildren<SpriteRenderer>();
-        LTDescr _descript = LeanTween.alpha(ResetButton.gameObject, 1f, 2f);
         // The bar spawns only once the 2 s fade-in completes.
-        _descript.setOnComplete(FadeInSpawnFinish);
+        LeanTween.alpha(ResetButton.gameObject, 1f, 2f).setOnComplete(FadeInSpawnFinish);
     }
 
     public void SetPoition()
